@@ -11,27 +11,23 @@ using Wayfarer.BroadCast.RemoteObject;
 namespace Wayfarer.BroadCast.Example
 {
     /// <summary>
-    /// 示例：服务端广播，客户端订阅，各在自己的进程
+    /// 示例：服务端广播，客户端订阅
     /// </summary>
     public class Program
     {
         /// <summary>
-        /// 注册TCP通道：只对本机公布地址，服务端可反序列化委托
+        /// 注册TCP通道：只用本机地址，服务端可反序列化委托
         /// </summary>
-        public static TcpChannel RegisterChannel(int port)
+        public static IChannelReceiver RegisterChannel(int port)
         {
-            IDictionary props = new Hashtable();
-            props["port"] = port;
-            props["machineName"] = "localhost";
-            BinaryServerFormatterSinkProvider provider = new BinaryServerFormatterSinkProvider();
-            provider.TypeFilterLevel = TypeFilterLevel.Full;
-            TcpChannel channel = new TcpChannel(props, new BinaryClientFormatterSinkProvider(), provider);
+            IDictionary props = new Hashtable { { "port", port }, { "bindTo", "127.0.0.1" }, { "machineName", "localhost" } };
+            TcpChannel channel = new TcpChannel(props, null, new BinaryServerFormatterSinkProvider { TypeFilterLevel = TypeFilterLevel.Full });
             ChannelServices.RegisterChannel(channel, false);
             return channel;
         }
 
         /// <summary>
-        /// server 端口：广播输入的每一行；client 地址：打印收到的信息，输入一行后退订
+        /// server 端口：广播每一行输入；client 地址：打印广播，回车后退订
         /// </summary>
         public static void Main(string[] args)
         {

@@ -18,7 +18,9 @@ namespace Wayfarer.BroadCast.Tests
         public void BroadcastReachesEverySubscriberUntilItUnsubscribes()
         {
             string url = Program.RegisterChannel(0).GetUrlsForUri("BroadCastMessage")[0];
-            RemotingServices.Marshal(new BroadCastObj(), "BroadCastMessage");
+            BroadCastObj obj = new BroadCastObj();
+            RemotingServices.Marshal(obj, "BroadCastMessage");
+            obj.BroadCastEvent += ((EventWrapper)Activator.GetObject(typeof(EventWrapper), url + "Gone")).BroadCasting;
             IBroadCast proxy = (IBroadCast)Activator.GetObject(typeof(IBroadCast), url);
             List<string> first = new List<string>(), second = new List<string>();
             EventWrapper one = new EventWrapper(), two = new EventWrapper();

@@ -34,7 +34,15 @@ namespace Wayfarer.BroadCast.RemoteObject
         public void BroadCastingInfo(string info)
         {
             if (broadCastEvent != null)
-                broadCastEvent(info);
+                foreach (BroadCastEventHandler handler in broadCastEvent.GetInvocationList())
+                    try
+                    {
+                        handler(info);
+                    }
+                    catch
+                    {
+                        BroadCastEvent -= handler;
+                    }
         }
 
         /// <summary>
