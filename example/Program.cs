@@ -43,12 +43,12 @@ namespace Wayfarer.BroadCast.Example
             else
             {
                 RegisterChannel(0);
-                IBroadCast watch = (IBroadCast)Activator.GetObject(typeof(IBroadCast), args[1]);
+                IBroadCast proxy = (IBroadCast)Activator.GetObject(typeof(IBroadCast), args[1]);
                 EventWrapper wrapper = new EventWrapper();
                 wrapper.LocalBroadCastEvent += Console.WriteLine;
-                watch.BroadCastEvent += wrapper.BroadCasting;
+                proxy.BroadCastEvent += wrapper.BroadCasting;
                 Console.ReadLine();
-                watch.BroadCastEvent -= wrapper.BroadCasting;
+                proxy.BroadCastEvent -= wrapper.BroadCasting;
             }
         }
     }
