@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 using Wayfarer.BroadCast.Common;
 
@@ -16,15 +15,19 @@ namespace Wayfarer.BroadCast.RemoteObject
         private BroadCastEventHandler broadCastEvent;
         public event BroadCastEventHandler BroadCastEvent
         {
-            [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                broadCastEvent += value;
+                lock (this)
+                {
+                    broadCastEvent += value;
+                }
             }
-            [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                broadCastEvent -= value;
+                lock (this)
+                {
+                    broadCastEvent -= value;
+                }
             }
         }
 

@@ -26,8 +26,7 @@ namespace Wayfarer.BroadCast.Tests
             EventWrapper one = new EventWrapper(), two = new EventWrapper();
             one.LocalBroadCastEvent += first.Add;
             two.LocalBroadCastEvent += second.Add;
-            proxy.BroadCastEvent += one.BroadCasting;
-            proxy.BroadCastEvent += two.BroadCasting;
+            System.Threading.Tasks.Parallel.Invoke(() => proxy.BroadCastEvent += one.BroadCasting, () => proxy.BroadCastEvent += two.BroadCasting);
             proxy.BroadCastingInfo("a");
             proxy.BroadCastEvent -= one.BroadCasting;
             proxy.BroadCastingInfo("b");
